@@ -623,7 +623,7 @@ namespace Norrevik.MigrationTool.UI
         /// </summary>
         private void RunExportDomainScenario(BackgroundOperationDomainExportArguments arguments)
         {
-            if (arguments.State == BackgroundOperationDomainExportArguments.ExportState.Initial)
+            if (arguments.State == BackgroundOperationDomainExportArguments.ExportState.Start)
             {
                 arguments.State = BackgroundOperationDomainExportArguments.ExportState.ListingDoctypes;
                 var doctypeArguments = new BackgroundOperationDomainDocTypeArguments(

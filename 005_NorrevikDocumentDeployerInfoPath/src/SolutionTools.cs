@@ -4,7 +4,7 @@ using System.Xml;
 using System.Runtime.InteropServices;
 using System.Runtime;
 using Norrevik.DocumentDeployer.Core;
-using Norrevik.DocumentDeployer.Core.Logging;
+using static Norrevik.DocumentDeployer.Core.Logging;
 using System.IO;
 
 namespace Norrevik.DocumentDeployer.InfoPathTools

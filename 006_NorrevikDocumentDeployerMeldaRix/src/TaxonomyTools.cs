@@ -47,7 +47,7 @@ namespace Norrevik.DocumentDeployer.MeldaRix
 			// n collects the three unused out values; all receive the same variable.
 			string n=null;
 			Utilities.GetMetaDataFromDbxlPI(documentToUpdate,
-				ref taxonomyDbxlDocType, ref taxonomyDbxlDocVersion, ref n, ref n, ref n);
+				out taxonomyDbxlDocType, out taxonomyDbxlDocVersion, out n, out n, out n);
 			
 			XmlNode hostDoctypeNode = null;
 			// QdTags stores its host form under HostFormName, the other taxonomy types under

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Xml;
 using System.Xml.XPath;
 using System.IO;
-using Norrevik.DocumentDeployer.Logging;
+using static Norrevik.DocumentDeployer.Core.Logging;
 using Norrevik.DocumentDeployer.Core;
 using Norrevik.DocumentDeployer.Core.Norrevik.Dbxl4;
 #endregion

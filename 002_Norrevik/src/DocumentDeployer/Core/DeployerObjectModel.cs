@@ -6,9 +6,7 @@ using System.Data.SqlClient;
 using System.Net;
 
 using Norrevik.DocumentDeployer.Xml;
-using Norrevik.Configuration;
 using Norrevik.DocumentDeployer.Core.Norrevik.Dbxl2;
-using Norrevik.Visitors;
 using MeldaRix;
 using Dbxl5 = Norrevik.DocumentDeployer.Core.Norrevik.Dbxl5;
 

@@ -518,7 +518,7 @@ namespace Norrevik.DocumentDeployer.Core
 
             if (method.ItemsElementName == null)
             {
-                method.ItemsElementName = new Norrevik.DocumentDeployer.Xml.ItemsChoiceType[0];
+                method.ItemsElementName = new global::Norrevik.DocumentDeployer.Xml.ItemsChoiceType[0];
             }
 
             // One slot for the object model plus one for each item. Items and ItemsElementName are
@@ -575,7 +575,7 @@ namespace Norrevik.DocumentDeployer.Core
             get { return _deployerObjectModel.Logging; }
         }
 
-        public void ExecuteRun(string runName, out XmlDocument runDocument)
+        public void ExecuteRun(string runName, ref XmlDocument runDocument)
         {
             ScenarioDefinitionRun definitionRun = null;
             // Runs are appended to the same results document, so a second call adds a new Run
