@@ -49,12 +49,14 @@ namespace CabLib
     {
         /// <summary>
         /// Puts every file under the folder that matches the filter (all files when empty) into
-        /// one cabinet, with paths relative to the folder. Cabinets are never split.
+        /// one cabinet, with paths relative to the folder; the cabinet's folder is created when
+        /// missing. Cabinets are never split.
         /// </summary>
         public void CompressFolder(string folder, string cabinetPath, string filter, int splitSize)
         {
             string root = Path.GetFullPath(folder).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
             List<string> arguments = new List<string> { "-c", Path.GetFullPath(cabinetPath) };
+            Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(cabinetPath)));
 
             foreach (string file in Directory.GetFiles(root, string.IsNullOrEmpty(filter) ? "*" : filter, SearchOption.AllDirectories))
                 arguments.Add(file.Substring(root.Length));
