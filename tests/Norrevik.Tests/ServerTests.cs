@@ -184,5 +184,50 @@ namespace Norrevik.Tests
                 Assert.Contains("404 : Document not found: 42", deployer.Output);
             }
         }
+
+        [Fact]
+        public void WithoutAUserNameTheCredentialsDialogAsksForOne()
+        {
+            using (Server server = new Server("--user=alice --password=secret"))
+            using (Deployer deployer = new Deployer())
+            {
+                string scenario = Scenario(deployer, "", "");
+                XmlDocument results = null;
+                System.Exception failure = null;
+                System.Threading.Thread run = new System.Threading.Thread(() =>
+                {
+                    try
+                    {
+                        Norrevik.DocumentDeployer.Core.Instantiator instantiator = new Norrevik.DocumentDeployer.Core.Instantiator(Path.Combine(Deployer.BinPath, "DocumentDeployerConfig.xml"));
+                        new Norrevik.DocumentDeployer.Core.Scenario(instantiator, scenario, new System.Collections.Generic.Dictionary<string, string> { { "DBXLUrl", server.Url } }, (string)null)
+                            .ExecuteRun("Setup", ref results);
+                    }
+                    catch (System.Exception e)
+                    {
+                        failure = e;
+                    }
+                });
+                run.SetApartmentState(System.Threading.ApartmentState.STA);
+                run.Start();
+
+                System.Windows.Forms.Form prompt = null;
+                for (int tries = 0; prompt == null && tries < 100; tries++)
+                {
+                    System.Threading.Thread.Sleep(100);
+                    prompt = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().FirstOrDefault(form => form is MeldaRix.CredentialsPrompt);
+                }
+                Assert.NotNull(prompt);
+                prompt.Invoke((System.Action)(() =>
+                {
+                    prompt.Controls["textBoxLogin"].Text = "alice";
+                    prompt.Controls["textBoxPassword"].Text = "secret";
+                    ((System.Windows.Forms.Button)prompt.Controls["buttonOk"]).PerformClick();
+                }));
+                run.Join();
+
+                Assert.Null(failure);
+                Assert.Equal(3, results.SelectNodes("/Results/Run/Add/ActionResult/DbxlResult").Count);
+            }
+        }
 }
 }
