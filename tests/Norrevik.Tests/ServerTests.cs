@@ -9,7 +9,7 @@ namespace Norrevik.Tests
     {
         const string Template = "<?mso-infoPathSolution name='urn:expense'?><my:expense xmlns:my='urn:my'><my:who/><my:amount>0</my:amount></my:expense>";
 
-        static string Call(string name, params string[] literals)
+        internal static string Call(string name, params string[] literals)
         {
             string method = "<Method name='" + name + "' class='CoreServices'>";
             foreach (string literal in literals)
@@ -18,7 +18,7 @@ namespace Norrevik.Tests
             return method + "</Method>";
         }
 
-        static string Action(string name, string methods, string variables = "")
+        internal static string Action(string name, string methods, string variables = "")
         {
             return "<ActionDefinition name='" + name + "'><Variables>" + variables + "</Variables><Methods>" + methods + "</Methods></ActionDefinition>";
         }
@@ -27,7 +27,7 @@ namespace Norrevik.Tests
         /// Writes the Expense template cabinet and a scenario whose run Setup creates the doc type
         /// and adds the documents bob (5), ann (7) and cy (1).
         /// </summary>
-        static string Scenario(Deployer deployer, string actionDefinitions, string runs, string head = "")
+        internal static string Scenario(Deployer deployer, string actionDefinitions, string runs, string head = "")
         {
             deployer.Write("x/template.xml", Template);
             Assert.Equal(0, RunCab(deployer));

@@ -92,6 +92,7 @@ namespace Norrevik.DocumentDeployer.Core {
         internal const string ErrorGetDocumentTypeIdFailed = "Failed to retrieve the document type's id.  Please ensure you are using the correct document type name.";
         internal const string ErrorGetListItemsFailed = "Failed to retrieve list items.";
         internal const string ErrorSetDocumentTypeFailed = "Failed to submit the document type.";
+        internal const string ErrorGetDocumentTypeFailed = "Failed to get the document type.";
         internal const string ErrorRemoveAllDocumentsFailed = "Failed to remove all documents.";
         internal const string ErrorListResourcesFailed = "Failed to list resources.";
         internal const string ErrorCreateResourceFailed = "Failed to create a new resource.";

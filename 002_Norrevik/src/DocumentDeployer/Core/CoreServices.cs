@@ -7,6 +7,8 @@ using System.IO;
 using static Norrevik.DocumentDeployer.Core.Logging;
 using Norrevik.DocumentDeployer.Core;
 using Norrevik.DocumentDeployer.Core.Norrevik.Dbxl4;
+using Norrevik.DocumentDeployer.Core.Norrevik.Dbxl2;
+using System.Xml.Serialization;
 #endregion
 
 namespace Norrevik.DocumentDeployer.Core
@@ -623,6 +625,57 @@ namespace Norrevik.DocumentDeployer.Core
         {
             DeployerObjectModel deployerObjectModel = (DeployerObjectModel)objectModel;
             deployerObjectModel.DbxlServices.RemoveDocumentType(docTypeName);
+
+            XmlDocument resultDoc = new XmlDocument();
+            resultDoc.LoadXml(string.Format("<DbxlResult>{0}</DbxlResult>", 0));
+            return resultDoc.SelectSingleNode("/DbxlResult");
+        }
+
+        /// <summary>
+        /// Writes the doc type's whole definition, template included, as a SetDocumentType
+        /// request to mappingPath, the mapping form that SolutionTools and ImportDocumentType read.
+        /// </summary>
+        public XmlNode ExportDocumentType(IDeployerObjectModel objectModel, string docTypeName, string mappingPath)
+        {
+            DeployerObjectModel deployerObjectModel = (DeployerObjectModel)objectModel;
+            DocumentTypeInfo docType = deployerObjectModel.DbxlServices.GetDocumentType(docTypeName);
+
+            StringWriter docTypeXml = new StringWriter();
+            new XmlSerializer(typeof(DocumentTypeInfo), new XmlRootAttribute("docType") { Namespace = "http://norrevik.com/webservices/" }).Serialize(docTypeXml, docType);
+
+            XmlDocument mapping = new XmlDocument();
+            mapping.LoadXml("<SetDocumentType xmlns=\"http://norrevik.com/webservices/\">" + docTypeXml.ToString().Substring(docTypeXml.ToString().IndexOf("?>") + 2) + "</SetDocumentType>");
+
+            Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(mappingPath)));
+            mapping.Save(mappingPath);
+
+            XmlDocument resultDoc = new XmlDocument();
+            resultDoc.LoadXml(string.Format("<DbxlResult>{0}</DbxlResult>", 0));
+            return resultDoc.SelectSingleNode("/DbxlResult");
+        }
+
+        /// <summary>
+        /// Creates the doc type of a mapping file again in the given domain, where "0" means no
+        /// domain.
+        /// </summary>
+        public XmlNode ImportDocumentType(IDeployerObjectModel objectModel, string mappingPath, string domainId)
+        {
+            DeployerObjectModel deployerObjectModel = (DeployerObjectModel)objectModel;
+
+            XmlDocument mapping = new XmlDocument();
+            mapping.Load(mappingPath);
+            XmlNamespaceManager nsMgr = new XmlNamespaceManager(mapping.NameTable);
+            nsMgr.AddNamespace("s0", "http://norrevik.com/webservices/");
+
+            DocumentTypeInfo docType;
+            using (XmlReader reader = new XmlNodeReader(mapping.SelectSingleNode("/s0:SetDocumentType/s0:docType", nsMgr)))
+            {
+                docType = (DocumentTypeInfo)new XmlSerializer(typeof(DocumentTypeInfo), new XmlRootAttribute("docType") { Namespace = "http://norrevik.com/webservices/" }).Deserialize(reader);
+            }
+
+            docType.ID = null;
+            docType.DomainId = domainId == "0" ? (int?)null : int.Parse(domainId);
+            deployerObjectModel.DbxlServices.SetDocumentType(docType);
 
             XmlDocument resultDoc = new XmlDocument();
             resultDoc.LoadXml(string.Format("<DbxlResult>{0}</DbxlResult>", 0));

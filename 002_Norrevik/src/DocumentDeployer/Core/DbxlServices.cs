@@ -766,6 +766,41 @@ namespace Norrevik.DocumentDeployer.Core
                 });
         }
 
+        internal DocumentTypeInfo GetDocumentType(string docTypeName)
+        {
+            return (DocumentTypeInfo)InvokeWebServiceMethod(
+                DocumentService,
+                WebServiceType.Document,
+                "Failed to get the document type.",
+                delegate
+                {
+                    DocumentTypeInfo docType;
+                    Norrevik.Dbxl2.StatusInfo statusInfo = DocumentService.GetDocumentType(docTypeName, out docType);
+                    ThrowIfStatusError(statusInfo, "Failed to get the document type.");
+
+                    return docType;
+                });
+        }
+
+        /// <summary>
+        /// Sends a whole document type definition, which creates the type or replaces the one of
+        /// the same name.
+        /// </summary>
+        internal void SetDocumentType(DocumentTypeInfo docType)
+        {
+            InvokeWebServiceMethod(
+                DocumentService,
+                WebServiceType.Document,
+                "Failed to submit the document type.",
+                delegate
+                {
+                    Norrevik.Dbxl2.StatusInfo statusInfo = DocumentService.SetDocumentType(docType, null, null);
+                    ThrowIfStatusError(statusInfo, "Failed to submit the document type.");
+
+                    return null;
+                });
+        }
+
         #endregion
 
         internal void RemoveAllDocuments(string docTypeName)
@@ -792,6 +827,7 @@ namespace Norrevik.DocumentDeployer.Core
 
             XmlDocument doc = new XmlDocument();
             doc.Load(stream);
+            stream.Close();
 
             return doc;
         }

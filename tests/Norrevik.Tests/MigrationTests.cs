@@ -1,0 +1,85 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Xml;
+using Norrevik.DocumentDeployer.Core;
+using Xunit;
+
+namespace Norrevik.Tests
+{
+    /// <summary>
+    /// Runs the Migration Tool's scenarios the way MainForm does: through an Instantiator on
+    /// MigrationToolConfigUI.xml, with the variables MainForm hands each run.
+    /// </summary>
+    public class MigrationTests
+    {
+        static readonly string ScenariosPath = Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "Scenarios");
+
+        static XmlDocument Migrate(string scenarioFile, string run, XmlDocument previousResults, params string[] variables)
+        {
+            Dictionary<string, string> arguments = new Dictionary<string, string>();
+            for (int i = 0; i < variables.Length; i += 2)
+                arguments.Add(variables[i], variables[i + 1]);
+
+            Instantiator instantiator = new Instantiator("MigrationToolConfigUI.xml");
+            Scenario scenario = new Scenario(instantiator, Path.Combine(ScenariosPath, scenarioFile), arguments, previousResults);
+            XmlDocument results = previousResults;
+            scenario.ExecuteRun(run, ref results);
+            return results;
+        }
+
+        /// <summary>
+        /// Expense (bob, ann, cy) in the given domain, and the QdCategory and QdEmailFlow types with
+        /// one document hosted by Expense each and a category hosted by Other.
+        /// </summary>
+        static void Setup(Deployer deployer, Server server, string domain)
+        {
+            deployer.Write("category.xml", "<qd:Category xmlns:qd='urn:qd'><qd:HostDocType>Expense</qd:HostDocType></qd:Category>");
+            deployer.Write("other.xml", "<qd:Category xmlns:qd='urn:qd'><qd:HostDocType>Other</qd:HostDocType></qd:Category>");
+            deployer.Write("flow.xml", "<qd:Flow xmlns:qd='urn:qd'><qd:HostDocType>Expense</qd:HostDocType></qd:Flow>");
+            string add = "";
+            foreach (string[] document in new[] { new[] { "QdCategory", "category" }, new[] { "QdCategory", "other" }, new[] { "QdEmailFlow", "flow" } })
+                add += "<Method name='AddDocument' class='CoreServices'><LiteralParameter>" + document[0] + "</LiteralParameter><PluginParameter>"
+                    + ServerTests.Call("LoadXmlDocument", "%DIR%/" + document[1] + ".xml") + "</PluginParameter><LiteralParameter>" + document[1]
+                    + "</LiteralParameter><LiteralParameter>me</LiteralParameter><LiteralParameter>d</LiteralParameter></Method>";
+            string scenario = ServerTests.Scenario(deployer, ServerTests.Action("Taxonomy", ServerTests.Call("SetDocumentType", "QdCategory", "%DIR%/Expense.xsn")
+                + ServerTests.Call("SetDocumentType", "QdEmailFlow", "%DIR%/Expense.xsn") + add), "<Run name='Taxonomy'><Action name='Taxonomy'/></Run>");
+            Assert.Equal(0, deployer.Run(scenario, "Setup", "--DBXLUrl=" + server.Url));
+            Assert.Equal(0, deployer.Run(scenario, "Taxonomy", "--DBXLUrl=" + server.Url));
+        }
+
+        [Fact]
+        public void ExportsADocTypeAndImportsItIntoAnotherServer()
+        {
+            using (Server source = new Server("--domains=1:Sales"))
+            using (Server target = new Server("--domains=7:Target"))
+            using (Deployer deployer = new Deployer())
+            {
+                Setup(deployer, source, "0");
+                string export = Path.Combine(deployer.Folder, "export");
+
+                XmlDocument domains = Migrate("Migrate.xml", "ListDomains", null, "DBXLUrl", source.Url);
+                Assert.Equal("1 Sales", string.Join(" ", domains.SelectNodes("/Results/Run/ListDomains/ActionResult/Rows/row/*").Cast<XmlNode>().Select(n => n.InnerText)));
+                XmlDocument docTypes = Migrate("Migrate.xml", "ListDomainDocTypes", null, "DBXLUrl", source.Url, "domainId", "0");
+                string expenseId = docTypes.SelectSingleNode("/Results/Run/ListDomainDocTypes/ActionResult/Rows/row[Name='Expense']/ID").InnerText;
+
+                Migrate("Migrate.xml", "ExportFullDoctype", null, "DBXLUrl", source.Url, "documentsDocType", expenseId, "documentsDocTypeName", "Expense",
+                    "exportRoot", export, "optionDocuments", "true", "optionMapping", "true", "optionTaxonomy", "true", "optionFlow", "true");
+
+                Assert.True(File.Exists(Path.Combine(export, "Expense/mapping.xml")));
+                Assert.Equal(3, Directory.GetFiles(Path.Combine(export, "Expense/Documents")).Length);
+                Assert.Single(Directory.GetFiles(Path.Combine(export, "QdCategory/Expense")));
+                Assert.Single(Directory.GetFiles(Path.Combine(export, "QdFlow/Expense")));
+
+                Migrate("Migrate.xml", "ImportFullDoctype", docTypes, "DBXLUrl", target.Url, "documentsDocType", "Expense", "domainId", "7", "importRoot", export,
+                    "optionDocuments", "true", "optionMapping", "true", "optionTaxonomy", "false", "optionFlow", "false", "databaseServer", "(LOCAL)", "initialCatalog", "x");
+
+                XmlDocument imported = Migrate("Migrate.xml", "ListDomainDocTypes", null, "DBXLUrl", target.Url, "domainId", "7");
+                Assert.Equal("Expense", imported.SelectSingleNode("/Results/Run/ListDomainDocTypes/ActionResult/Rows/row/Name").InnerText);
+                XmlDocument names = Migrate("ReshredDocuments.xml", "ReshredDocuments", null, "DBXLUrl", target.Url, "docType",
+                    imported.SelectSingleNode("/Results/Run/ListDomainDocTypes/ActionResult/Rows/row/ID").InnerText);
+                Assert.Equal("3", names.SelectSingleNode("/Results/Run/ReshredDocuments/ActionResult[2]/DbxlResult").InnerText);
+            }
+        }
+    }
+}
