@@ -81,5 +81,61 @@ namespace Norrevik.Tests
                 Assert.Equal("3", names.SelectSingleNode("/Results/Run/ReshredDocuments/ActionResult[2]/DbxlResult").InnerText);
             }
         }
-    }
+    
+        [Fact]
+        public void ExportsAndImportsWholeDomains()
+        {
+            using (Server source = new Server("--domains=1:Sales"))
+            using (Server target = new Server("--domains=7:Target"))
+            using (Deployer deployer = new Deployer())
+            {
+                Setup(deployer, source, "0");
+                string mapping = Path.Combine(deployer.Folder, "mapping.xml");
+                Migrate("Migrate.xml", "ExportFullDoctype", null, "DBXLUrl", source.Url, "documentsDocType", "1", "documentsDocTypeName", "Expense",
+                    "exportRoot", deployer.Folder, "optionDocuments", "false", "optionMapping", "true", "optionTaxonomy", "false", "optionFlow", "false");
+                Migrate("Migrate.xml", "ImportFullDoctype", null, "DBXLUrl", source.Url, "documentsDocType", "Expense", "domainId", "1", "importRoot", deployer.Folder,
+                    "optionDocuments", "false", "optionMapping", "true", "optionTaxonomy", "false", "optionFlow", "false", "databaseServer", "", "initialCatalog", "");
+                string domains = Path.Combine(deployer.Folder, "domains");
+
+                Migrate("Migrate.xml", "ExportDomain", null, "DBXLUrl", source.Url, "domainId", "1", "domainName", "Sales", "optionDocuments", "true",
+                    "optionFlow", "true", "optionMapping", "true", "optionTaxonomy", "true", "exportRoot", domains);
+
+                Assert.Equal(new[] { "Expense", "QdCategory", "QdFlow" }, Directory.GetDirectories(Path.Combine(domains, "Sales")).Select(Path.GetFileName).OrderBy(n => n).ToArray());
+                Assert.Equal(3, Directory.GetFiles(Path.Combine(domains, "Sales/Expense/Documents")).Length);
+
+                Migrate("Migrate.xml", "ImportDomain", null, "DBXLUrl", target.Url, "domainId", "7", "importRoot", Path.Combine(domains, "Sales"),
+                    "customRemapPath", "", "initialCatalog", "FBDB_Target", "doOverrideConnectionString", "false");
+
+                XmlDocument imported = Migrate("Migrate.xml", "ListDomainDocTypes", null, "DBXLUrl", target.Url, "domainId", "7");
+                Assert.Equal("Expense 3", imported.SelectSingleNode("/Results/Run/ListDomainDocTypes/ActionResult/Rows/row/Name").InnerText + " "
+                    + Migrate("ReshredDocuments.xml", "ReshredDocuments", null, "DBXLUrl", target.Url, "docType", imported.SelectSingleNode("/Results/Run/ListDomainDocTypes/ActionResult/Rows/row/ID").InnerText)
+                        .SelectSingleNode("/Results/Run/ReshredDocuments/ActionResult[2]/DbxlResult").InnerText);
+            }
+        }
+
+        [Fact]
+        public void TransformsEveryDocumentIntoTheTargetType()
+        {
+            using (Server server = new Server())
+            using (Deployer deployer = new Deployer())
+            {
+                Setup(deployer, server, "0");
+                deployer.Write("upper.xsl", "<xsl:stylesheet version='1.0' xmlns:xsl='http://www.w3.org/1999/XSL/Transform' xmlns:my='urn:my' exclude-result-prefixes='my'>"
+                    + "<xsl:template match='/'><Claim><xsl:value-of select='/my:expense/my:who'/></Claim></xsl:template></xsl:stylesheet>");
+                string qdCategory = Migrate("Migrate.xml", "ListDomainDocTypes", null, "DBXLUrl", server.Url, "domainId", "0")
+                    .SelectSingleNode("/Results/Run/ListDomainDocTypes/ActionResult/Rows/row[Name='QdCategory']/ID").InnerText;
+
+                XmlDocument results = Migrate("Migrate.xml", "TransformDocuments", null, "sourceDocType", "1", "destDocType", qdCategory,
+                    "transformFilePath", Path.Combine(deployer.Folder, "upper.xsl"), "DBXLUrl", server.Url, "domainId", "0", "customRemapPath", "");
+
+                Assert.Equal(3, results.SelectNodes("/Results/Run/TransformDocument/ActionResult/DbxlResult").Count);
+                string copied = Migrate("Migrate.xml", "TransformDocuments", null, "sourceDocType", qdCategory, "destDocType", "1",
+                    "transformFilePath", Path.Combine(ScenariosPath, "qForm-to-qForm-mini.xsl"), "DBXLUrl", server.Url, "domainId", "0", "customRemapPath", "")
+                    .SelectSingleNode("/Results/Run/TransformDocument[last()]/ActionResult/DbxlResult").InnerText;
+                string download = ServerTests.Scenario(deployer, ServerTests.Action("Get", ServerTests.Call("DownloadDocument", copied, "%DIR%/copy")), "<Run name='Get'><Action name='Get'/></Run>");
+                Assert.Equal(0, deployer.Run(download, "Get", "--DBXLUrl=" + server.Url));
+                Assert.Equal("<Claim>cy</Claim>", new XmlDocument { InnerXml = deployer.Read("copy/" + copied + ".xml") }.DocumentElement.OuterXml);
+            }
+        }
+}
 }
