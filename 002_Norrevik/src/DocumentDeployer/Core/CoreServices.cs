@@ -643,8 +643,12 @@ namespace Norrevik.DocumentDeployer.Core
             StringWriter docTypeXml = new StringWriter();
             new XmlSerializer(typeof(DocumentTypeInfo), new XmlRootAttribute("docType") { Namespace = "http://norrevik.com/webservices/" }).Serialize(docTypeXml, docType);
 
+            XmlDocument docTypeDocument = new XmlDocument();
+            docTypeDocument.LoadXml(docTypeXml.ToString());
+
             XmlDocument mapping = new XmlDocument();
-            mapping.LoadXml("<SetDocumentType xmlns=\"http://norrevik.com/webservices/\">" + docTypeXml.ToString().Substring(docTypeXml.ToString().IndexOf("?>") + 2) + "</SetDocumentType>");
+            mapping.LoadXml("<SetDocumentType xmlns=\"http://norrevik.com/webservices/\"/>");
+            mapping.DocumentElement.AppendChild(mapping.ImportNode(docTypeDocument.DocumentElement, true));
 
             Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(mappingPath)));
             mapping.Save(mappingPath);
