@@ -77,8 +77,10 @@ namespace Norrevik.MigrationTool.UI
         /// <returns>The number of characters in the control's text.</returns>
         private int GetLength()
         {
-            // This reads the control's Text directly and is not marshalled, unlike the append, so
-            // it runs on whichever thread is calling LogLine.
+            if (_loggingBox.InvokeRequired)
+            {
+                return (int)_loggingBox.Invoke(new LogLineGetLength(GetLength));
+            }
             return _loggingBox.Text.Length;
         }
 
