@@ -94,8 +94,11 @@ namespace Norrevik.DocumentDeployer.InfoPathTools
                 XmlNamespaceManager nsMgr = new XmlNamespaceManager(xDoc.NameTable);
                 nsMgr.AddNamespace("xsf", "http://schemas.microsoft.com/office/infopath/2003/solutionDefinition");
                 // Opening with FileShare.ReadWrite lets the manifest be read while another process
-                // has it open for writing. The stream is never closed here.
-                xDoc.Load(File.Open(manifestPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite));
+                // has it open for writing.
+                using (FileStream manifestStream = File.Open(manifestPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+                {
+                    xDoc.Load(manifestStream);
+                }
 
                 // Update the manifest to point to the target XSN
                 XmlNode xDocNode = xDoc.SelectSingleNode("xsf:xDocumentClass", nsMgr);
