@@ -62,7 +62,7 @@ namespace Norrevik.Tests
                 Assert.Equal("Hi $who", results.SelectSingleNode("/Results/Run/Greet/ActionResult/DbxlResult/TraceResult").InnerText);
                 Assert.Equal("matched", results.SelectSingleNode("/Results/Run/Check[1]/ActionResult[@Tag='t']/DbxlResult/TraceResult").InnerText);
                 Assert.NotNull(results.SelectSingleNode("/Results/Run/Check[2]/ActionResult/MethodConditionFalse"));
-                Assert.NotNull(results.SelectSingleNode("/Results/Run[@name='Go']"));
+                Assert.Equal("Go", results.SelectSingleNode("/Results/Run[Greet and Check]/@name").Value);
             }
         }
 
@@ -72,9 +72,9 @@ namespace Norrevik.Tests
             using (Deployer deployer = new Deployer())
             {
                 deployer.Write("Shout.cs", "using System.Xml; using Norrevik.DocumentDeployer.Core;"
-                    + "public class Shout { string _suffix; int _times; public Shout(string suffix, int times) { _suffix = suffix; _times = times; }"
+                    + "public class Shout { string _suffix; int _times; double _scale; public Shout(string suffix, int times, double scale) { _suffix = suffix; _times = times; _scale = scale; }"
                     + "public XmlNode Loud(IDeployerObjectModel model, XmlNode node) { XmlDocument d = new XmlDocument(); d.LoadXml(\"<Loud/>\");"
-                    + "d.DocumentElement.InnerText = node.InnerText.ToUpper() + _suffix + _times; return d.DocumentElement; } }");
+                    + "d.DocumentElement.InnerText = node.InnerText.ToUpper() + _suffix + _times * _scale; return d.DocumentElement; } }");
                 deployer.Write("lib.xml", "<ScenarioDefinition><GlobalVariables><GlobalVariable name='fromLib' value='lib'/></GlobalVariables><ActionDefinitions>"
                     + "<ActionDefinition name='Shout' noOutput='true'><Methods><Method name='Loud' class='Shout'><PluginParameter>"
                     + "<Method name='Trace' class='CoreServices'><XPathParameter>concat($fromLib, Environment('HOME'))</XPathParameter></Method>"
@@ -85,14 +85,14 @@ namespace Norrevik.Tests
                 string scenario = deployer.Scenario("", "<Run name='Go'><Action name='Shout'/><Action name='Keep'/></Run>",
                     "<GlobalVariables><GlobalVariable name='libPath' value='%DIR%/lib.xml'/></GlobalVariables>"
                     + "<Classes><Class Alias='Shout' Name='Shout' Assembly='ShoutAssembly' Source='%DIR%/Shout.cs'>"
-                    + "<ConstructorArgument Type='string' Value='!'/><ConstructorArgument Type='int' Value='2'/></Class></Classes>"
+                    + "<ConstructorArgument Type='string' Value='!'/><ConstructorArgument Type='int' Value='2'/><ConstructorArgument Type='double' Value='0.1'/></Class></Classes>"
                     + "<Imports useXpath='true'><ImportActionDefinitions>$libPath</ImportActionDefinitions></Imports>");
 
                 Assert.Equal(0, deployer.Run(scenario, "Go", Path.Combine(deployer.Folder, "out.xml")));
 
                 XmlDocument results = Results(deployer, "out.xml");
                 Assert.Null(results.SelectSingleNode("/Results/Run/Shout"));
-                Assert.Equal("KEPT!2", results.SelectSingleNode("/Results/Run/Keep/ActionResult/Loud").InnerText);
+                Assert.Equal("KEPT!0.2", results.SelectSingleNode("/Results/Run/Keep/ActionResult/Loud").InnerText);
             }
         }
 

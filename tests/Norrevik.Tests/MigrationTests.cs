@@ -71,14 +71,15 @@ namespace Norrevik.Tests
                 Assert.Single(Directory.GetFiles(Path.Combine(export, "QdCategory/Expense")));
                 Assert.Single(Directory.GetFiles(Path.Combine(export, "QdFlow/Expense")));
 
-                Migrate("Migrate.xml", "ImportFullDoctype", docTypes, "DBXLUrl", target.Url, "documentsDocType", "Expense", "domainId", "7", "importRoot", export,
-                    "optionDocuments", "true", "optionMapping", "true", "optionTaxonomy", "false", "optionFlow", "false", "databaseServer", "(LOCAL)", "initialCatalog", "x");
+                string[] import = { "DBXLUrl", target.Url, "documentsDocType", "Expense", "domainId", "7", "importRoot", export,
+                    "optionDocuments", "true", "optionMapping", "true", "optionTaxonomy", "false", "optionFlow", "false", "databaseServer", "(LOCAL)", "initialCatalog", "x" };
+                Migrate("Migrate.xml", "ImportFullDoctype", Migrate("Migrate.xml", "ImportFullDoctype", docTypes, import), import);
 
                 XmlDocument imported = Migrate("Migrate.xml", "ListDomainDocTypes", null, "DBXLUrl", target.Url, "domainId", "7");
                 Assert.Equal("Expense", imported.SelectSingleNode("/Results/Run/ListDomainDocTypes/ActionResult/Rows/row/Name").InnerText);
                 XmlDocument names = Migrate("ReshredDocuments.xml", "ReshredDocuments", null, "DBXLUrl", target.Url, "docType",
                     imported.SelectSingleNode("/Results/Run/ListDomainDocTypes/ActionResult/Rows/row/ID").InnerText);
-                Assert.Equal("3", names.SelectSingleNode("/Results/Run/ReshredDocuments/ActionResult[2]/DbxlResult").InnerText);
+                Assert.Equal("6", names.SelectSingleNode("/Results/Run/ReshredDocuments/ActionResult[2]/DbxlResult").InnerText);
             }
         }
     

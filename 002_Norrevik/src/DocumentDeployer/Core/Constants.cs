@@ -163,10 +163,6 @@ namespace Norrevik.DocumentDeployer.Core {
         internal const string BaseTypeBoolean = "boolean";
         internal const string BaseTypeInt = "int";
         internal const string BaseTypeInteger = "integer";
-        /// <summary>
-        /// A "double" argument is parsed with Single.Parse, so it reaches the constructor as a
-        /// float.
-        /// </summary>
         internal const string BaseTypeDouble = "double";
 
         #endregion

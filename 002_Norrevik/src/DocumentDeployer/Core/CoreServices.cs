@@ -142,9 +142,11 @@ namespace Norrevik.DocumentDeployer.Core
             objectModel.LogLine(string.Format("Enumerating document ids for document type ..."), LoggingLevel.Verbose);
 
             long docTypeId;
-            // A non-numeric id is not rejected; TryParse leaves it 0 and the lookup runs for type
-            // 0.
-            long.TryParse(documentTypeId, out docTypeId);
+
+            if (!long.TryParse(documentTypeId, out docTypeId))
+            {
+                throw new DeployerCoreException("Invalid document type id in EnumerateDocIdsForDocType: '{0}'", documentTypeId);
+            }
 
             return objectModel.ListDocumentIdsInDocumentType(docTypeId);
         }
@@ -166,9 +168,7 @@ namespace Norrevik.DocumentDeployer.Core
         public XmlNode RemoveMatchedDocuments(IDeployerObjectModel objectModel, string runName, string actionId)
         {
             int removed = 0;
-            // The run name and action id are pasted into the XPath as they stand, so a value
-            // holding an apostrophe breaks the expression.
-            foreach (XmlNode node in objectModel.SelectResultNodes("/Results/Run[@name='" + runName + "']/EnumerateDocumentIds[Input/@id='" + actionId + "']/ActionResult/Rows/row/DocId"))
+            foreach (XmlNode node in objectModel.SelectResultNodes("/Results/Run[@name=" + XPathLiteral(runName) + "]/EnumerateDocumentIds[Input/@id=" + XPathLiteral(actionId) + "]/ActionResult/Rows/row/DocId"))
             {
                 // Cancellation is checked before each document, so documents already removed stay
                 // removed and the count covers only those.
@@ -197,6 +197,19 @@ namespace Norrevik.DocumentDeployer.Core
             XmlDocument resultDoc = new XmlDocument();
             resultDoc.LoadXml(string.Format("<DbxlResult>{0}</DbxlResult>", removed));
             return resultDoc.SelectSingleNode("/DbxlResult");
+        }
+
+        /// <summary>
+        /// Quotes a value as an XPath string literal: in apostrophes, in quotation marks when it
+        /// holds an apostrophe, and through concat() when it holds both.
+        /// </summary>
+        private static string XPathLiteral(string value)
+        {
+            if (!value.Contains("'"))
+                return "'" + value + "'";
+            if (!value.Contains("\""))
+                return "\"" + value + "\"";
+            return "concat('" + value.Replace("'", "', \"'\", '") + "')";
         }
 
         /// <summary>
@@ -284,7 +297,6 @@ namespace Norrevik.DocumentDeployer.Core
         {
             int docId = -1;
 
-            // A non-numeric id does nothing and still returns the id as if downloaded.
             if (int.TryParse(documentId, out docId))
             {
                 string docTypeName;
@@ -304,6 +316,10 @@ namespace Norrevik.DocumentDeployer.Core
                 // is overwritten.
                 string downloadedPath = Path.Combine(targetFolderPath, documentId + ".xml");
                 srcDoc.Save(downloadedPath);
+            }
+            else
+            {
+                throw new DeployerCoreException("Invalid document id in DownloadDocument: '{0}'", documentId);
             }
 
             XmlDocument resultDoc = new XmlDocument();

@@ -452,18 +452,23 @@ namespace Norrevik.DocumentDeployer.Core
                     Directory.CreateDirectory(temp);
                     string cabFile = Path.Combine(temp, Path.GetRandomFileName() + ".cab");
 
-                    File.WriteAllBytes(cabFile, attachment.FileData);
+                    try
+                    {
+                        File.WriteAllBytes(cabFile, attachment.FileData);
 
-                    Extract extractor = new Extract();
-                    extractor.ExtractFile(cabFile, temp);
+                        Extract extractor = new Extract();
+                        extractor.ExtractFile(cabFile, temp);
 
-                    XmlDocument templateDoc = new XmlDocument();
-                    // template.xml must sit at the root of the extracted cab.
-                    templateDoc.Load(Path.Combine(temp, "template.xml"));
+                        XmlDocument templateDoc = new XmlDocument();
+                        // template.xml must sit at the root of the extracted cab.
+                        templateDoc.Load(Path.Combine(temp, "template.xml"));
 
-                    Directory.Delete(temp, true);
-
-                    return templateDoc;
+                        return templateDoc;
+                    }
+                    finally
+                    {
+                        Directory.Delete(temp, true);
+                    }
                 });
         }
 
@@ -823,11 +828,12 @@ namespace Norrevik.DocumentDeployer.Core
         {
             // The document is fetched as a raw file rather than through the SOAP service, for
             // example id 42 reads BaseDbxlUrl + "/Documents/42/file.xml".
-            Stream stream = GetFileStream(BaseDbxlUrl + "/Documents/" + docId + "/file.xml");
-
             XmlDocument doc = new XmlDocument();
-            doc.Load(stream);
-            stream.Close();
+
+            using (Stream stream = GetFileStream(BaseDbxlUrl + "/Documents/" + docId + "/file.xml"))
+            {
+                doc.Load(stream);
+            }
 
             return doc;
         }

@@ -176,13 +176,14 @@ namespace Norrevik.DocumentDeployer.Core
         {
             Dictionary<string, object> combinedVariables = new Dictionary<string, object>();
 
-            // The newest scope is read first, so outer values overwrite inner ones with the same
-            // name here, unlike ResolveVariable.
+            // The newest scope is read first and keeps its values, so inner scopes shadow outer
+            // ones with the same name, as in ResolveVariable.
             foreach (Dictionary<string, object> context in _contextStack)
             {
                 foreach (KeyValuePair<string, object> pair in context)
                 {
-                    combinedVariables[pair.Key] = pair.Value;
+                    if (!combinedVariables.ContainsKey(pair.Key))
+                        combinedVariables[pair.Key] = pair.Value;
                 }
             }
 

@@ -214,7 +214,7 @@ namespace Norrevik.DocumentDeployer.Core {
                             argumentsArray[i++] = Int32.Parse(cca.Value);
                             break;
                         case Constants.BaseTypeDouble:
-                            argumentsArray[i++] = Single.Parse(cca.Value);
+                            argumentsArray[i++] = Double.Parse(cca.Value);
                             break;
                         case Constants.TypeSpecial:
                             argumentsArray[i++] = ResolveSpecialValue(cca.Value);

@@ -364,6 +364,9 @@ namespace Norrevik.DocumentDeployer.Core
             //set all the variables defined in the scenario parameter list
             foreach (ScenarioDefinitionActionDefinitionVariable variable in actionDefinition.Variables)
             {
+                // The definition objects are cached and reused, so each execution starts unmapped.
+                variable.IsMapped = false;
+
                 // Names are lowercased with the invariant culture, so parameters match definition
                 // variables without regard to case. Two variables differing only in case throw a
                 // duplicate-key exception.
@@ -391,9 +394,6 @@ namespace Norrevik.DocumentDeployer.Core
                 }
                 else
                 {
-                    // The definition objects are cached and reused. IsMapped and Value therefore
-                    // persist from earlier executions, so a later call that leaves out a parameter
-                    // can still pass the check below with the old value.
                     actionDefinitionVariables[paramName].IsMapped = true;
 
                     //handle xpath for modify action results
@@ -612,6 +612,11 @@ namespace Norrevik.DocumentDeployer.Core
             runNode.Attributes.Append(attribute);
             runDocument.DocumentElement.AppendChild(runNode);
 
+            if (definitionRun.Items == null)
+            {
+                definitionRun.Items = new object[0];
+            }
+
             // The root Results element is the starting context, so a For path at the top level is
             // evaluated relative to Results.
             ExecuteRunChildren(runDocument, definitionRun.Items, runDocument.DocumentElement);
@@ -655,10 +660,9 @@ namespace Norrevik.DocumentDeployer.Core
         {
             try
             {
-                // Results always go to the first Run under Results, which is an imported run when
-                // an import log is present, and not to the run that was just created. Only the
-                // xpath context follows the For loop.
-                ExecuteAction(actionItem, runDocument.SelectSingleNode("/Results/Run"), contextNode);
+                // Results go to the run that was just created, which is the last Run under
+                // Results, after any imported ones. Only the xpath context follows the For loop.
+                ExecuteAction(actionItem, runDocument.SelectSingleNode("/Results/Run[last()]"), contextNode);
             }
             catch (DeployerCoreException exception)
             {
