@@ -539,6 +539,7 @@ namespace Norrevik.MigrationTool.UI
             this.comboBoxDomainsImportTab.Name = "comboBoxDomainsImportTab";
             this.comboBoxDomainsImportTab.Size = new System.Drawing.Size(470, 21);
             this.comboBoxDomainsImportTab.TabIndex = 4;
+            this.comboBoxDomainsImportTab.SelectedIndexChanged += new System.EventHandler(this.comboBoxDomainsImportTab_SelectedIndexChanged);
             // 
             // label25
             // 

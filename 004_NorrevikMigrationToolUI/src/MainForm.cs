@@ -179,6 +179,12 @@ namespace Norrevik.MigrationTool.UI
         /// </summary>
         private void SetUIState(UIState state)
         {
+            // Ready waits for the worker: while it is busy, a load stays Loading and a run stays
+            // Executing, so nothing can start it a second time.
+            if (state == UIState.Ready && backgroundWorkerDocumentDeployer.IsBusy)
+            {
+                state = buttonRun.Tag != null ? UIState.Executing : UIState.Loading;
+            }
             _currentUIState = state;
             switch (state)
             {
@@ -278,7 +284,8 @@ namespace Norrevik.MigrationTool.UI
             else if (tabControl1.SelectedTab == tabPage2)
             {
                 return comboBoxLocalConfigurations.SelectedItem != null
-                    && ((ListEntry<string>)comboBoxLocalConfigurations.SelectedItem).Tag != null;
+                    && ((ListEntry<string>)comboBoxLocalConfigurations.SelectedItem).Tag != null
+                    && DomainIsSelected(comboBoxDomainsImportTab);
             }
             else if (tabControl1.SelectedTab == tabPage4)
             {
@@ -1211,6 +1218,11 @@ namespace Norrevik.MigrationTool.UI
             }
         }
 
+        private void comboBoxDomainsImportTab_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            SetUIState(UIState.Ready);
+        }
+
         private void comboBoxDomainsOtherTab_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (!DomainlessMode)
@@ -1221,7 +1233,7 @@ namespace Norrevik.MigrationTool.UI
 
         /// <summary>
         /// The placeholder (-1) starts no load, but "(No Domain)" (0) does. The UI state is
-        /// recomputed right away, before the load finishes.
+        /// recomputed right away, and stays Loading until the load finishes.
         /// </summary>
         private void TryLoadDomainDoctypes(ComboBox dropdown, BackgroundOperationBaseArguments.AffectedTab affectedTab)
         {
@@ -1353,6 +1365,7 @@ namespace Norrevik.MigrationTool.UI
         private void SetupExportDomainView()
         {
             labelOtherOpsDomain.Text = "Do&main";
+            labelExportImportDomain.Text = "Export Path";
             panelTargetConfig.Visible = false;
             panelOtherOpsDoctype.Visible = false;
             panelImportDomain.Visible = false;

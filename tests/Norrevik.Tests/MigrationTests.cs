@@ -138,5 +138,80 @@ namespace Norrevik.Tests
                 Assert.Equal("<Claim>cy</Claim>", new XmlDocument { InnerXml = deployer.Read("copy/" + copied + ".xml") }.DocumentElement.OuterXml);
             }
         }
+
+        static void Pump(System.Func<bool> done)
+        {
+            for (int tries = 0; !done(); tries++)
+            {
+                Assert.True(tries < 300, "The window did not get there.");
+                System.Windows.Forms.Application.DoEvents();
+                System.Threading.Thread.Sleep(100);
+            }
+        }
+
+        /// <summary>
+        /// Mono hands every worker completion to the thread that first made a control, so the window
+        /// gets an application domain of its own, where its thread is that first one.
+        /// </summary>
+        [Fact]
+        public void TheWindowStartsNothingWhileALoadRunsOrWithoutAnImportDomain()
+        {
+            using (Server server = new Server("--domains=1:Sales"))
+            using (Deployer deployer = new Deployer())
+            {
+                Directory.CreateDirectory(Path.Combine(deployer.Folder, "Expense"));
+                System.AppDomain domain = System.AppDomain.CreateDomain("window", null, System.AppDomain.CurrentDomain.SetupInformation);
+                domain.SetData("url", server.Url);
+                domain.SetData("folder", deployer.Folder);
+                domain.DoCallBack(UseTheWindow);
+
+                Assert.Null(domain.GetData("failure"));
+            }
+        }
+
+        static void UseTheWindow()
+        {
+            System.Net.Sockets.TcpListener silent = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            silent.Start();
+            System.Threading.Thread window = new System.Threading.Thread(() =>
+            {
+                try
+                {
+                    using (Norrevik.MigrationTool.UI.MainForm form = new Norrevik.MigrationTool.UI.MainForm())
+                    {
+                        form.Show();
+                        System.Func<string, System.Windows.Forms.Control> find = name => form.Controls.Find(name, true)[0];
+                        System.Func<string, System.Windows.Forms.ComboBox> combo = name => (System.Windows.Forms.ComboBox)find(name);
+                        find("comboBoxDbxlUrl").Text = (string)System.AppDomain.CurrentDomain.GetData("url");
+                        ((System.Windows.Forms.TabControl)find("tabControl1")).SelectedIndex = 1;
+                        find("textBoxImportPath").Text = (string)System.AppDomain.CurrentDomain.GetData("folder");
+                        ((System.Windows.Forms.Button)find("buttonLoadImportedConfigurations")).PerformClick();
+                        Pump(() => combo("comboBoxLocalConfigurations").Items.Count == 2);
+                        combo("comboBoxLocalConfigurations").SelectedIndex = 1;
+                        Assert.False(find("buttonRun").Enabled);
+
+                        ((System.Windows.Forms.Button)find("buttonLoad")).PerformClick();
+                        Pump(() => combo("comboBoxDomainsImportTab").Items.Count == 3 && find("buttonLoad").Enabled);
+                        combo("comboBoxDomainsImportTab").SelectedIndex = 2;
+                        Assert.True(find("buttonRun").Enabled);
+
+                        find("comboBoxDbxlUrl").Text = "http://127.0.0.1:" + ((System.Net.IPEndPoint)silent.LocalEndpoint).Port;
+                        combo("comboBoxDomains").SelectedIndex = 2;
+                        Assert.False(find("buttonRun").Enabled || combo("comboBoxDomainsOtherTab").Enabled);
+                        Pump(() => silent.Pending());
+                        silent.AcceptTcpClient().Close();
+                        Pump(() => find("buttonLoad").Enabled);
+                    }
+                }
+                catch (System.Exception e)
+                {
+                    System.AppDomain.CurrentDomain.SetData("failure", e.ToString());
+                }
+            });
+            window.SetApartmentState(System.Threading.ApartmentState.STA);
+            window.Start();
+            window.Join();
+            silent.Stop();
+        }
 }
 }
