@@ -112,17 +112,16 @@ namespace Norrevik.MigrationTool.UI
         private void ToggleDomainDropdownVisibility(Visibility visibility)
         {
             m_domainDropdownVisibility = visibility;
-            ToggleExportTabDomainVisibility(visibility);
-            ToggleImportTabDomainVisibility(visibility);
             ToggleOtherTabDomainVisibility(visibility);
+            ToggleImportTabDomainVisibility(visibility);
+            ToggleExportTabDomainVisibility(visibility);
         }
 
         /// <summary>
-        /// Despite its name, this moves the Export tab's configuration panel. When the domain row
-        /// is hidden, that panel takes the row's top position (28 matches the designer's top for
-        /// panelExportConfigDomain).
+        /// When the domain row is hidden, the Export tab's configuration panel takes the row's top
+        /// position (28 matches the designer's top for panelExportConfigDomain).
         /// </summary>
-        private void ToggleOtherTabDomainVisibility(Visibility visibility)
+        private void ToggleExportTabDomainVisibility(Visibility visibility)
         {
 
             if (visibility == Visibility.Hidden)
@@ -151,11 +150,10 @@ namespace Norrevik.MigrationTool.UI
         }
 
         /// <summary>
-        /// Despite its name, this shows or hides the Export Domain and Import Domain radio buttons
-        /// on the Other Operations tab. With no domains, Reshred is checked so that a hidden option
-        /// is never left selected.
+        /// Shows or hides the Export Domain and Import Domain radio buttons on the Other Operations
+        /// tab. With no domains, Reshred is checked so that a hidden option is never left selected.
         /// </summary>
-        private void ToggleExportTabDomainVisibility(Visibility visibility)
+        private void ToggleOtherTabDomainVisibility(Visibility visibility)
         {
             bool visible = visibility == Visibility.Visible;
             this.radioButtonExportDomain.Visible = visible;
