@@ -324,7 +324,7 @@ namespace Norrevik.MigrationTool.UI
         private bool DomainIsSelected(ComboBox domainComboBox)
         {
             ListEntry<int> selectedItem = domainComboBox.SelectedItem as ListEntry<int>;
-            return (selectedItem != null && selectedItem.Tag != -1);
+            return (selectedItem != null && selectedItem.Tag != MigrationConstants.SelectDomainIndex);
         }
 
         #endregion
@@ -787,7 +787,7 @@ namespace Norrevik.MigrationTool.UI
         /// </summary>
         private static void PopulateDomainsDropDown(XmlNodeList domainXmlNodes, ComboBox domainDropdown)
         {
-            domainDropdown.Items.Add(new ListEntry<int>(-1, "Select..."));
+            domainDropdown.Items.Add(new ListEntry<int>(MigrationConstants.SelectDomainIndex, "Select..."));
 
             domainDropdown.Items.Add(new ListEntry<int>(0, "(No Domain)"));
 
@@ -1450,7 +1450,7 @@ namespace Norrevik.MigrationTool.UI
                 if (subdirs.Length > 0)
                 {
                     comboBoxImportDomains.Enabled = true;
-                    comboBoxImportDomains.Items.Add(new ListEntry<int>(-1, @"Select a domain..."));
+                    comboBoxImportDomains.Items.Add(new ListEntry<int>(MigrationConstants.SelectDomainIndex, @"Select a domain..."));
                     for (int i = 0; i < subdirs.Length; i++)
                     {
                         comboBoxImportDomains.Items.Add(new ListEntry<int>(i, subdirs[i].Name));

@@ -162,10 +162,10 @@ namespace Norrevik.DocumentDeployer.Core
             _variableResolver.AddVariable("DocumentDeployerPath", Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location));
             _variableResolver.AddVariable("ScenariosPath", Path.Combine((string)_variableResolver.ResolveVariable("DocumentDeployerPath"), "Scenarios"));
             _variableResolver.AddVariable("DBXLUrl", _variableResolver.ResolveVariable("DBXLRoot"));
-            _variableResolver.AddVariable("DocServiceTimeout", "100000");
-            _variableResolver.AddVariable("EnumDBTimeout", "100000");
-            _variableResolver.AddVariable("ResourceTimeout", "100000");
-            _variableResolver.AddVariable("AdminTimeout", "100000");
+            _variableResolver.AddVariable("DocServiceTimeout", Constants.DefaultWebServiceTimeout);
+            _variableResolver.AddVariable("EnumDBTimeout", Constants.DefaultWebServiceTimeout);
+            _variableResolver.AddVariable("ResourceTimeout", Constants.DefaultWebServiceTimeout);
+            _variableResolver.AddVariable("AdminTimeout", Constants.DefaultWebServiceTimeout);
             _variableResolver.AddVariable("Username", string.Empty);
             _variableResolver.AddVariable("Password", string.Empty);
         }
