@@ -58,8 +58,7 @@ namespace InfoPathAttachment
             IntPtr i = Marshal.AllocHGlobal(size);
 
             Marshal.Copy(rg, 0, i, size);
-            AttachmentStructure s = new AttachmentStructure();
-            s = (AttachmentStructure)Marshal.PtrToStructure(i, typeof(AttachmentStructure));
+            AttachmentStructure s = (AttachmentStructure)Marshal.PtrToStructure(i, typeof(AttachmentStructure));
             Marshal.FreeHGlobal(i);
 
             return s;
@@ -86,8 +85,7 @@ namespace InfoPathAttachment
 
         public static string EncodeFileToBase64(string filename, byte[] fileData)
         {
-            var encodedString = Convert.ToBase64String(EncodeFileToByteArray(filename, fileData));
-            return encodedString;
+            return Convert.ToBase64String(EncodeFileToByteArray(filename, fileData));
         }
 
         public static byte[] EncodeFileToByteArray(string filename, byte[] fileData)
@@ -102,14 +100,14 @@ namespace InfoPathAttachment
 
             IntPtr structPtr = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(AttachmentStructure)));
             Marshal.StructureToPtr(structAttachmentHeader, structPtr, true);
-            byte[] headerBytes = new byte[(Marshal.SizeOf(typeof(AttachmentStructure)) - 1) + 1];
+            byte[] headerBytes = new byte[Marshal.SizeOf(typeof(AttachmentStructure))];
             Marshal.Copy(structPtr, headerBytes, 0, Marshal.SizeOf(structAttachmentHeader));
             Marshal.FreeHGlobal(structPtr);
             
             // Append the 3 byte arrays into the complete message
             int byteCount = headerBytes.Length + (filename.Length * 2) + fileData.Length;
             
-            var message = new byte[(byteCount - 1) + 1];
+            var message = new byte[byteCount];
             var start = 0;
             Array.Copy(headerBytes, 0, message, start, headerBytes.Length);
             start += headerBytes.Length;
@@ -174,7 +172,7 @@ namespace InfoPathAttachment
 
             // Populate the filename and filedata
             attachment.FileName = Encoding.Unicode.GetString(bytes, 0, (headerStructure.FilenameCharLen * 2));
-            attachment.FileData = (byte[])Array.CreateInstance(typeof(byte), headerStructure.Filesize);
+            attachment.FileData = new byte[headerStructure.Filesize];
             Array.Copy(bytes, (headerStructure.FilenameCharLen * 2), attachment.FileData, 0, headerStructure.Filesize);
 
             return attachment;

@@ -232,7 +232,6 @@ namespace Norrevik.DocumentDeployer.InfoPathTools
             try
             {
                 objectModel.LogLine(string.Format("Uncabbing '{0}' into '{1}'", cabinetPath, targetfolderPath), LoggingLevel.Verbose);
-                FileInfo targetInfo = new FileInfo(targetfolderPath);
                 _extract.ExtractFile(cabinetPath, targetfolderPath);
             }
             catch (Exception e)

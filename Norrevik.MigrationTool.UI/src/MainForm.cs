@@ -976,7 +976,6 @@ namespace Norrevik.MigrationTool.UI
                 // Import Domain
                 ListEntry<int> exportDomain = comboBoxImportDomains.SelectedItem as ListEntry<int>;
                 ListEntry<int> targetDomain = comboBoxDomainsOtherTab.SelectedItem as ListEntry<int>;
-                string targetDomainStr = targetDomain.DisplayValue;
                 List<Variable> variables = new List<Variable>();
 
                 variables.Add(new Variable("DBXLUrl", DbxlUrl));
@@ -987,7 +986,7 @@ namespace Norrevik.MigrationTool.UI
                 variables.Add(new Variable("customRemapPath", m_docIdRemapPanel.SelectedPath));
                 // The catalog name is derived from the target domain's display name. For example,
                 // Finance gives FBDB_Finance.
-                variables.Add(new Variable("initialCatalog", "FBDB_" + targetDomainStr));
+                variables.Add(new Variable("initialCatalog", "FBDB_" + targetDomain.DisplayValue));
                 // The override is used only if the text is non-blank after trimming, but the
                 // untrimmed text is what gets passed on. XmlConvert writes the flag as lowercase
                 // "true" or "false".
@@ -1142,14 +1141,13 @@ namespace Norrevik.MigrationTool.UI
             Dictionary<string, string> variablePresets = LoadVariablePresets(scenarioPath);
 
             Dictionary<string, string> dynamicArguments = new Dictionary<string, string>();
-            Instantiator instantiator = _instantiator;
             if (!string.IsNullOrEmpty(DbxlUrl))
             {
                 // A non-empty server URL is pushed into the instantiator's configuration before
                 // the scenario is read.
-                instantiator.Configuration.DbxlRoot = DbxlUrl;
+                _instantiator.Configuration.DbxlRoot = DbxlUrl;
             }
-            Scenario scenario = new Scenario(instantiator, scenarioPath, dynamicArguments, string.Empty);
+            Scenario scenario = new Scenario(_instantiator, scenarioPath, dynamicArguments, string.Empty);
             listBoxScenarioRuns.Items.Clear();
             foreach (string run in scenario.GetRuns())
             {

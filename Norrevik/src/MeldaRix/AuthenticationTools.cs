@@ -85,8 +85,7 @@ namespace MeldaRix
             {
                 // The delegate is called on every 401 and success is reported whatever it returns.
                 // A malformed url throws UriFormatException here.
-                ICredentials newCredentials = getCredentials.Invoke(new Uri(url), authenticationType);
-                credentials = newCredentials;
+                credentials = getCredentials(new Uri(url), authenticationType);
                 return true;
             }
             credentials = null;

@@ -600,8 +600,7 @@ namespace Norrevik.DocumentDeployer.Core
             }
 
             // The returned element is never attached to a document and carries no content.
-            XmlNode currentNode = exportDocument.CreateElement("result");
-            return currentNode;
+            return exportDocument.CreateElement("result");
         }
 
         public XmlNode UpdateXmlNode(IDeployerObjectModel objectModel, string nodeXPath, params string[] mappings)
@@ -736,8 +735,7 @@ namespace Norrevik.DocumentDeployer.Core
                 docData.Add(editDoc);
             }
 
-            EditResults[] results;
-            results = deployerObjectModel.DbxlServices.BulkEditDocuments(docData.ToArray());
+            EditResults[] results = deployerObjectModel.DbxlServices.BulkEditDocuments(docData.ToArray());
 
             XmlDocument resultDoc = new XmlDocument();
             resultDoc.LoadXml(string.Format("<DbxlResult>{0}</DbxlResult>", 0));

@@ -550,8 +550,7 @@ namespace Norrevik.DocumentDeployer.Core
                 "Failed to enumerate user's domains.",
                 delegate
                 {
-                    DomainInfo[] domains = AdService.GetMyDomains();
-                    return domains;
+                    return AdService.GetMyDomains();
                 });
         }
 

@@ -116,9 +116,7 @@ namespace Norrevik.DocumentDeployer.Core
             XmlDocument doc = new XmlDocument();
 
             doc.LoadXml(xml);
-            XmlNode rows = doc.SelectSingleNode("/Rows");
-
-            return rows;
+            return doc.SelectSingleNode("/Rows");
         }
 
         public XmlNode EnumerateDomainDocTypes(string groupName)
@@ -142,8 +140,7 @@ namespace Norrevik.DocumentDeployer.Core
                     writer.WriteEndElement();
                 }
             }
-            XmlNode node = doc.DocumentElement;
-            return node;
+            return doc.DocumentElement;
         }
 
         public bool RemoveDocument(int docId)

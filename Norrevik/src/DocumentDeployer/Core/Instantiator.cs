@@ -256,9 +256,7 @@ namespace Norrevik.DocumentDeployer.Core {
             try {
                 // Method overload is chosen from the argument runtime types; a null argument can
                 // make overload selection ambiguous.
-                object methodResult = t.InvokeMember(methodName, BindingFlags.InvokeMethod, null, obj, arguments);
-
-                return methodResult;
+                return t.InvokeMember(methodName, BindingFlags.InvokeMethod, null, obj, arguments);
             }
             catch (MissingMemberException mme) {
                 throw new DeployerCoreException(Constants.ErrorMethodNotFound, mme, methodName);

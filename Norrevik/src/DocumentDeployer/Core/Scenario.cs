@@ -74,7 +74,7 @@ namespace Norrevik.DocumentDeployer.Core
             
             if (instantiator.Configuration.Logging != null)
             {
-                logging = new Logging((Logging.LoggingLevel)instantiator.Configuration.Logging.CurrentLevel, instantiator.Configuration.Logging.OutputTime);
+                logging = new Logging(instantiator.Configuration.Logging.CurrentLevel, instantiator.Configuration.Logging.OutputTime);
                 if (instantiator.Configuration.Logging.Destination != null)
                 {
                     foreach (ConfigurationLoggingDestination loggingDestination in instantiator.Configuration.Logging.Destination)
