@@ -40,8 +40,8 @@ namespace Norrevik.MigrationTool.UI
             this.buttonLoad = new System.Windows.Forms.Button();
             this.comboBoxDbxlUrl = new System.Windows.Forms.ComboBox();
             this.label5 = new System.Windows.Forms.Label();
-            this.tabControl1 = new System.Windows.Forms.TabControl();
-            this.tabPage1 = new System.Windows.Forms.TabPage();
+            this.tabControlMain = new System.Windows.Forms.TabControl();
+            this.tabPageExport = new System.Windows.Forms.TabPage();
             this.panelExportConfigDomain = new System.Windows.Forms.Panel();
             this.comboBoxDomains = new System.Windows.Forms.ComboBox();
             this.label26 = new System.Windows.Forms.Label();
@@ -59,7 +59,7 @@ namespace Norrevik.MigrationTool.UI
             this.comboBoxDocTypes = new System.Windows.Forms.ComboBox();
             this.label8 = new System.Windows.Forms.Label();
             this.label6 = new System.Windows.Forms.Label();
-            this.tabPage2 = new System.Windows.Forms.TabPage();
+            this.tabPageImport = new System.Windows.Forms.TabPage();
             this.panelImportConfigDomain = new System.Windows.Forms.Panel();
             this.comboBoxDomainsImportTab = new System.Windows.Forms.ComboBox();
             this.label25 = new System.Windows.Forms.Label();
@@ -95,7 +95,7 @@ namespace Norrevik.MigrationTool.UI
             this.panelTargetConfig = new System.Windows.Forms.Panel();
             this.comboBoxTargetDocTypesOtherTab = new System.Windows.Forms.ComboBox();
             this.label27 = new System.Windows.Forms.Label();
-            this.panel12 = new System.Windows.Forms.Panel();
+            this.panelOtherOpsOperation = new System.Windows.Forms.Panel();
             this.radioButtonImportDomain = new System.Windows.Forms.RadioButton();
             this.radioButtonExportDomain = new System.Windows.Forms.RadioButton();
             this.radioButtonBulkTransform = new System.Windows.Forms.RadioButton();
@@ -106,7 +106,7 @@ namespace Norrevik.MigrationTool.UI
             this.panelOtherOpsDoctype = new System.Windows.Forms.Panel();
             this.comboBoxDocTypesOtherTab = new System.Windows.Forms.ComboBox();
             this.label23 = new System.Windows.Forms.Label();
-            this.tabPage4 = new System.Windows.Forms.TabPage();
+            this.tabPageCustom = new System.Windows.Forms.TabPage();
             this.buttonSaveVariables = new System.Windows.Forms.Button();
             this.checkBoxReuseResults = new System.Windows.Forms.CheckBox();
             this.listBoxScenarioRuns = new System.Windows.Forms.ListBox();
@@ -119,7 +119,7 @@ namespace Norrevik.MigrationTool.UI
             this.label18 = new System.Windows.Forms.Label();
             this.label17 = new System.Windows.Forms.Label();
             this.comboBoxScenarioPath = new System.Windows.Forms.ComboBox();
-            this.tabPage3 = new System.Windows.Forms.TabPage();
+            this.tabPageSettings = new System.Windows.Forms.TabPage();
             this.buttonSaveSettings = new System.Windows.Forms.Button();
             this.buttonDumpInternalHTML = new System.Windows.Forms.Button();
             this.label10 = new System.Windows.Forms.Label();
@@ -135,12 +135,12 @@ namespace Norrevik.MigrationTool.UI
             this.panel1.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).BeginInit();
             this.panel2.SuspendLayout();
-            this.tabControl1.SuspendLayout();
-            this.tabPage1.SuspendLayout();
+            this.tabControlMain.SuspendLayout();
+            this.tabPageExport.SuspendLayout();
             this.panelExportConfigDomain.SuspendLayout();
             this.panel4.SuspendLayout();
             this.panelExportConfig.SuspendLayout();
-            this.tabPage2.SuspendLayout();
+            this.tabPageImport.SuspendLayout();
             this.panelImportConfigDomain.SuspendLayout();
             this.panel7.SuspendLayout();
             this.panelImportPath.SuspendLayout();
@@ -149,12 +149,12 @@ namespace Norrevik.MigrationTool.UI
             this.panelImportDomain.SuspendLayout();
             this.panelDomainExportPath.SuspendLayout();
             this.panelTargetConfig.SuspendLayout();
-            this.panel12.SuspendLayout();
+            this.panelOtherOpsOperation.SuspendLayout();
             this.panelOtherOpsDomain.SuspendLayout();
             this.panelOtherOpsDoctype.SuspendLayout();
-            this.tabPage4.SuspendLayout();
+            this.tabPageCustom.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.dataGridViewScenarioVariables)).BeginInit();
-            this.tabPage3.SuspendLayout();
+            this.tabPageSettings.SuspendLayout();
             this.SuspendLayout();
             // 
             // textBoxLog
@@ -280,40 +280,40 @@ namespace Norrevik.MigrationTool.UI
             this.label5.TabIndex = 5;
             this.label5.Text = "(e.g. http://servername/NorrevikWebService)";
             // 
-            // tabControl1
+            // tabControlMain
             // 
-            this.tabControl1.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
-            this.tabControl1.Controls.Add(this.tabPage1);
-            this.tabControl1.Controls.Add(this.tabPage2);
-            this.tabControl1.Controls.Add(this.tabPageOtherOperations);
-            this.tabControl1.Controls.Add(this.tabPage4);
-            this.tabControl1.Controls.Add(this.tabPage3);
-            this.tabControl1.Location = new System.Drawing.Point(16, 217);
-            this.tabControl1.Name = "tabControl1";
-            this.tabControl1.SelectedIndex = 0;
-            this.tabControl1.Size = new System.Drawing.Size(733, 338);
-            this.tabControl1.TabIndex = 5;
-            this.tabControl1.SelectedIndexChanged += new System.EventHandler(this.tabControl1_SelectedIndexChanged);
+            this.tabControlMain.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            this.tabControlMain.Controls.Add(this.tabPageExport);
+            this.tabControlMain.Controls.Add(this.tabPageImport);
+            this.tabControlMain.Controls.Add(this.tabPageOtherOperations);
+            this.tabControlMain.Controls.Add(this.tabPageCustom);
+            this.tabControlMain.Controls.Add(this.tabPageSettings);
+            this.tabControlMain.Location = new System.Drawing.Point(16, 217);
+            this.tabControlMain.Name = "tabControlMain";
+            this.tabControlMain.SelectedIndex = 0;
+            this.tabControlMain.Size = new System.Drawing.Size(733, 338);
+            this.tabControlMain.TabIndex = 5;
+            this.tabControlMain.SelectedIndexChanged += new System.EventHandler(this.tabControlMain_SelectedIndexChanged);
             // 
-            // tabPage1
+            // tabPageExport
             // 
-            this.tabPage1.BackColor = System.Drawing.Color.Transparent;
-            this.tabPage1.Controls.Add(this.panelExportConfigDomain);
-            this.tabPage1.Controls.Add(this.panel4);
-            this.tabPage1.Controls.Add(this.checkBoxSaveWorkflow);
-            this.tabPage1.Controls.Add(this.checkBoxSaveTaxonomy);
-            this.tabPage1.Controls.Add(this.checkBoxSaveMapping);
-            this.tabPage1.Controls.Add(this.checkBoxSaveDocuments);
-            this.tabPage1.Controls.Add(this.label7);
-            this.tabPage1.Controls.Add(this.panelExportConfig);
-            this.tabPage1.Controls.Add(this.label6);
-            this.tabPage1.Location = new System.Drawing.Point(4, 22);
-            this.tabPage1.Name = "tabPage1";
-            this.tabPage1.Padding = new System.Windows.Forms.Padding(3);
-            this.tabPage1.Size = new System.Drawing.Size(725, 312);
-            this.tabPage1.TabIndex = 0;
-            this.tabPage1.Text = "Export";
-            this.tabPage1.UseVisualStyleBackColor = true;
+            this.tabPageExport.BackColor = System.Drawing.Color.Transparent;
+            this.tabPageExport.Controls.Add(this.panelExportConfigDomain);
+            this.tabPageExport.Controls.Add(this.panel4);
+            this.tabPageExport.Controls.Add(this.checkBoxSaveWorkflow);
+            this.tabPageExport.Controls.Add(this.checkBoxSaveTaxonomy);
+            this.tabPageExport.Controls.Add(this.checkBoxSaveMapping);
+            this.tabPageExport.Controls.Add(this.checkBoxSaveDocuments);
+            this.tabPageExport.Controls.Add(this.label7);
+            this.tabPageExport.Controls.Add(this.panelExportConfig);
+            this.tabPageExport.Controls.Add(this.label6);
+            this.tabPageExport.Location = new System.Drawing.Point(4, 22);
+            this.tabPageExport.Name = "tabPageExport";
+            this.tabPageExport.Padding = new System.Windows.Forms.Padding(3);
+            this.tabPageExport.Size = new System.Drawing.Size(725, 312);
+            this.tabPageExport.TabIndex = 0;
+            this.tabPageExport.Text = "Export";
+            this.tabPageExport.UseVisualStyleBackColor = true;
             // 
             // panelExportConfigDomain
             // 
@@ -500,25 +500,25 @@ namespace Norrevik.MigrationTool.UI
             this.label6.TabIndex = 0;
             this.label6.Text = "Export";
             // 
-            // tabPage2
+            // tabPageImport
             // 
-            this.tabPage2.Controls.Add(this.panelImportConfigDomain);
-            this.tabPage2.Controls.Add(this.panel7);
-            this.tabPage2.Controls.Add(this.panelImportPath);
-            this.tabPage2.Controls.Add(this.checkBoxImportWorkflow);
-            this.tabPage2.Controls.Add(this.checkBoxImportTaxonomy);
-            this.tabPage2.Controls.Add(this.checkBoxImportMapping);
-            this.tabPage2.Controls.Add(this.checkBoxImportDocuments);
-            this.tabPage2.Controls.Add(this.label12);
-            this.tabPage2.Controls.Add(this.panelImportConfig);
-            this.tabPage2.Controls.Add(this.label14);
-            this.tabPage2.Location = new System.Drawing.Point(4, 22);
-            this.tabPage2.Name = "tabPage2";
-            this.tabPage2.Padding = new System.Windows.Forms.Padding(3);
-            this.tabPage2.Size = new System.Drawing.Size(725, 312);
-            this.tabPage2.TabIndex = 1;
-            this.tabPage2.Text = "Import";
-            this.tabPage2.UseVisualStyleBackColor = true;
+            this.tabPageImport.Controls.Add(this.panelImportConfigDomain);
+            this.tabPageImport.Controls.Add(this.panel7);
+            this.tabPageImport.Controls.Add(this.panelImportPath);
+            this.tabPageImport.Controls.Add(this.checkBoxImportWorkflow);
+            this.tabPageImport.Controls.Add(this.checkBoxImportTaxonomy);
+            this.tabPageImport.Controls.Add(this.checkBoxImportMapping);
+            this.tabPageImport.Controls.Add(this.checkBoxImportDocuments);
+            this.tabPageImport.Controls.Add(this.label12);
+            this.tabPageImport.Controls.Add(this.panelImportConfig);
+            this.tabPageImport.Controls.Add(this.label14);
+            this.tabPageImport.Location = new System.Drawing.Point(4, 22);
+            this.tabPageImport.Name = "tabPageImport";
+            this.tabPageImport.Padding = new System.Windows.Forms.Padding(3);
+            this.tabPageImport.Size = new System.Drawing.Size(725, 312);
+            this.tabPageImport.TabIndex = 1;
+            this.tabPageImport.Text = "Import";
+            this.tabPageImport.UseVisualStyleBackColor = true;
             // 
             // panelImportConfigDomain
             // 
@@ -773,7 +773,7 @@ namespace Norrevik.MigrationTool.UI
             this.tabPageOtherOperations.Controls.Add(this.panelImportDomain);
             this.tabPageOtherOperations.Controls.Add(this.panelDomainExportPath);
             this.tabPageOtherOperations.Controls.Add(this.panelTargetConfig);
-            this.tabPageOtherOperations.Controls.Add(this.panel12);
+            this.tabPageOtherOperations.Controls.Add(this.panelOtherOpsOperation);
             this.tabPageOtherOperations.Controls.Add(this.panelOtherOpsDomain);
             this.tabPageOtherOperations.Controls.Add(this.panelOtherOpsDoctype);
             this.tabPageOtherOperations.Location = new System.Drawing.Point(4, 22);
@@ -911,16 +911,16 @@ namespace Norrevik.MigrationTool.UI
             this.label27.Text = "&Target Configuration";
             this.label27.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             // 
-            // panel12
+            // panelOtherOpsOperation
             // 
-            this.panel12.Controls.Add(this.radioButtonImportDomain);
-            this.panel12.Controls.Add(this.radioButtonExportDomain);
-            this.panel12.Controls.Add(this.radioButtonBulkTransform);
-            this.panel12.Controls.Add(this.radioButtonReshred);
-            this.panel12.Location = new System.Drawing.Point(11, 3);
-            this.panel12.Name = "panel12";
-            this.panel12.Size = new System.Drawing.Size(705, 33);
-            this.panel12.TabIndex = 10;
+            this.panelOtherOpsOperation.Controls.Add(this.radioButtonImportDomain);
+            this.panelOtherOpsOperation.Controls.Add(this.radioButtonExportDomain);
+            this.panelOtherOpsOperation.Controls.Add(this.radioButtonBulkTransform);
+            this.panelOtherOpsOperation.Controls.Add(this.radioButtonReshred);
+            this.panelOtherOpsOperation.Location = new System.Drawing.Point(11, 3);
+            this.panelOtherOpsOperation.Name = "panelOtherOpsOperation";
+            this.panelOtherOpsOperation.Size = new System.Drawing.Size(705, 33);
+            this.panelOtherOpsOperation.TabIndex = 10;
             // 
             // radioButtonImportDomain
             // 
@@ -1041,24 +1041,24 @@ namespace Norrevik.MigrationTool.UI
             this.label23.Text = "Con&figuration";
             this.label23.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             // 
-            // tabPage4
+            // tabPageCustom
             // 
-            this.tabPage4.Controls.Add(this.buttonSaveVariables);
-            this.tabPage4.Controls.Add(this.checkBoxReuseResults);
-            this.tabPage4.Controls.Add(this.listBoxScenarioRuns);
-            this.tabPage4.Controls.Add(this.label20);
-            this.tabPage4.Controls.Add(this.dataGridViewScenarioVariables);
-            this.tabPage4.Controls.Add(this.label19);
-            this.tabPage4.Controls.Add(this.buttonLoadScenario);
-            this.tabPage4.Controls.Add(this.label18);
-            this.tabPage4.Controls.Add(this.label17);
-            this.tabPage4.Controls.Add(this.comboBoxScenarioPath);
-            this.tabPage4.Location = new System.Drawing.Point(4, 22);
-            this.tabPage4.Name = "tabPage4";
-            this.tabPage4.Size = new System.Drawing.Size(725, 312);
-            this.tabPage4.TabIndex = 3;
-            this.tabPage4.Text = "Custom";
-            this.tabPage4.UseVisualStyleBackColor = true;
+            this.tabPageCustom.Controls.Add(this.buttonSaveVariables);
+            this.tabPageCustom.Controls.Add(this.checkBoxReuseResults);
+            this.tabPageCustom.Controls.Add(this.listBoxScenarioRuns);
+            this.tabPageCustom.Controls.Add(this.label20);
+            this.tabPageCustom.Controls.Add(this.dataGridViewScenarioVariables);
+            this.tabPageCustom.Controls.Add(this.label19);
+            this.tabPageCustom.Controls.Add(this.buttonLoadScenario);
+            this.tabPageCustom.Controls.Add(this.label18);
+            this.tabPageCustom.Controls.Add(this.label17);
+            this.tabPageCustom.Controls.Add(this.comboBoxScenarioPath);
+            this.tabPageCustom.Location = new System.Drawing.Point(4, 22);
+            this.tabPageCustom.Name = "tabPageCustom";
+            this.tabPageCustom.Size = new System.Drawing.Size(725, 312);
+            this.tabPageCustom.TabIndex = 3;
+            this.tabPageCustom.Text = "Custom";
+            this.tabPageCustom.UseVisualStyleBackColor = true;
             // 
             // buttonSaveVariables
             // 
@@ -1183,18 +1183,18 @@ namespace Norrevik.MigrationTool.UI
             this.comboBoxScenarioPath.TabIndex = 2;
             this.comboBoxScenarioPath.Text = global::Norrevik.MigrationTool.UI.Properties.Settings.Default.CustomScenarioPath;
             // 
-            // tabPage3
+            // tabPageSettings
             // 
-            this.tabPage3.Controls.Add(this.buttonSaveSettings);
-            this.tabPage3.Controls.Add(this.buttonDumpInternalHTML);
-            this.tabPage3.Controls.Add(this.label10);
-            this.tabPage3.Controls.Add(this.textBoxUrlValues);
-            this.tabPage3.Location = new System.Drawing.Point(4, 22);
-            this.tabPage3.Name = "tabPage3";
-            this.tabPage3.Size = new System.Drawing.Size(725, 312);
-            this.tabPage3.TabIndex = 2;
-            this.tabPage3.Text = "Settings";
-            this.tabPage3.UseVisualStyleBackColor = true;
+            this.tabPageSettings.Controls.Add(this.buttonSaveSettings);
+            this.tabPageSettings.Controls.Add(this.buttonDumpInternalHTML);
+            this.tabPageSettings.Controls.Add(this.label10);
+            this.tabPageSettings.Controls.Add(this.textBoxUrlValues);
+            this.tabPageSettings.Location = new System.Drawing.Point(4, 22);
+            this.tabPageSettings.Name = "tabPageSettings";
+            this.tabPageSettings.Size = new System.Drawing.Size(725, 312);
+            this.tabPageSettings.TabIndex = 2;
+            this.tabPageSettings.Text = "Settings";
+            this.tabPageSettings.UseVisualStyleBackColor = true;
             // 
             // buttonSaveSettings
             // 
@@ -1320,7 +1320,7 @@ namespace Norrevik.MigrationTool.UI
             this.Controls.Add(this.storeLogs);
             this.Controls.Add(this.buttonClearLog);
             this.Controls.Add(this.buttonRun);
-            this.Controls.Add(this.tabControl1);
+            this.Controls.Add(this.tabControlMain);
             this.Controls.Add(this.panel2);
             this.Controls.Add(this.textBoxLog);
             this.Controls.Add(this.label3);
@@ -1336,15 +1336,15 @@ namespace Norrevik.MigrationTool.UI
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).EndInit();
             this.panel2.ResumeLayout(false);
             this.panel2.PerformLayout();
-            this.tabControl1.ResumeLayout(false);
-            this.tabPage1.ResumeLayout(false);
-            this.tabPage1.PerformLayout();
+            this.tabControlMain.ResumeLayout(false);
+            this.tabPageExport.ResumeLayout(false);
+            this.tabPageExport.PerformLayout();
             this.panelExportConfigDomain.ResumeLayout(false);
             this.panel4.ResumeLayout(false);
             this.panel4.PerformLayout();
             this.panelExportConfig.ResumeLayout(false);
-            this.tabPage2.ResumeLayout(false);
-            this.tabPage2.PerformLayout();
+            this.tabPageImport.ResumeLayout(false);
+            this.tabPageImport.PerformLayout();
             this.panelImportConfigDomain.ResumeLayout(false);
             this.panel7.ResumeLayout(false);
             this.panel7.PerformLayout();
@@ -1356,15 +1356,15 @@ namespace Norrevik.MigrationTool.UI
             this.panelDomainExportPath.ResumeLayout(false);
             this.panelDomainExportPath.PerformLayout();
             this.panelTargetConfig.ResumeLayout(false);
-            this.panel12.ResumeLayout(false);
-            this.panel12.PerformLayout();
+            this.panelOtherOpsOperation.ResumeLayout(false);
+            this.panelOtherOpsOperation.PerformLayout();
             this.panelOtherOpsDomain.ResumeLayout(false);
             this.panelOtherOpsDoctype.ResumeLayout(false);
-            this.tabPage4.ResumeLayout(false);
-            this.tabPage4.PerformLayout();
+            this.tabPageCustom.ResumeLayout(false);
+            this.tabPageCustom.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.dataGridViewScenarioVariables)).EndInit();
-            this.tabPage3.ResumeLayout(false);
-            this.tabPage3.PerformLayout();
+            this.tabPageSettings.ResumeLayout(false);
+            this.tabPageSettings.PerformLayout();
             this.ResumeLayout(false);
             this.PerformLayout();
 
@@ -1381,9 +1381,9 @@ namespace Norrevik.MigrationTool.UI
         private System.Windows.Forms.Label label4;
         private System.Windows.Forms.Panel panel2;
         private System.Windows.Forms.Label label5;
-        private System.Windows.Forms.TabControl tabControl1;
-        private System.Windows.Forms.TabPage tabPage1;
-        private System.Windows.Forms.TabPage tabPage2;
+        private System.Windows.Forms.TabControl tabControlMain;
+        private System.Windows.Forms.TabPage tabPageExport;
+        private System.Windows.Forms.TabPage tabPageImport;
         private System.Windows.Forms.Button buttonRun;
         private System.Windows.Forms.Panel panelExportConfig;
         private System.Windows.Forms.Label label8;
@@ -1403,7 +1403,7 @@ namespace Norrevik.MigrationTool.UI
         private System.Windows.Forms.Button buttonClearLog;
         private System.ComponentModel.BackgroundWorker backgroundWorkerDocumentDeployer;
         private System.Windows.Forms.ComboBox comboBoxDbxlUrl;
-        private System.Windows.Forms.TabPage tabPage3;
+        private System.Windows.Forms.TabPage tabPageSettings;
         private System.Windows.Forms.TextBox textBoxUrlValues;
         private System.Windows.Forms.Label label10;
         private System.Windows.Forms.FolderBrowserDialog folderBrowserDialogExport;
@@ -1429,7 +1429,7 @@ namespace Norrevik.MigrationTool.UI
         private System.Windows.Forms.Label label15;
         private System.Windows.Forms.TextBox textBoxDatabaseServer;
         private System.Windows.Forms.Label label16;
-        private System.Windows.Forms.TabPage tabPage4;
+        private System.Windows.Forms.TabPage tabPageCustom;
         private System.Windows.Forms.Label label18;
         private System.Windows.Forms.ComboBox comboBoxScenarioPath;
         private System.Windows.Forms.Label label17;
@@ -1458,7 +1458,7 @@ namespace Norrevik.MigrationTool.UI
         private System.Windows.Forms.Panel panelExportConfigDomain;
         private System.Windows.Forms.ComboBox comboBoxDomains;
         private System.Windows.Forms.Label label26;
-        private System.Windows.Forms.Panel panel12;
+        private System.Windows.Forms.Panel panelOtherOpsOperation;
         private System.Windows.Forms.RadioButton radioButtonBulkTransform;
         private System.Windows.Forms.Panel panelTargetConfig;
         private System.Windows.Forms.ComboBox comboBoxTargetDocTypesOtherTab;

@@ -275,21 +275,21 @@ namespace Norrevik.MigrationTool.UI
         /// </summary>
         private bool ShouldEnableRunButton()
         {
-            if (tabControl1.SelectedTab == tabPage1)
+            if (tabControlMain.SelectedTab == tabPageExport)
             {
                 return DocTypeIsSelected(comboBoxDocTypes);
             }
-            else if (tabControl1.SelectedTab == tabPage2)
+            else if (tabControlMain.SelectedTab == tabPageImport)
             {
                 return comboBoxLocalConfigurations.SelectedItem != null
                     && ((ListEntry<string>)comboBoxLocalConfigurations.SelectedItem).Tag != null
                     && DomainIsSelected(comboBoxDomainsImportTab);
             }
-            else if (tabControl1.SelectedTab == tabPage4)
+            else if (tabControlMain.SelectedTab == tabPageCustom)
             {
                 return listBoxScenarioRuns.SelectedIndex >= 0;
             }
-            else if (tabControl1.SelectedTab == tabPageOtherOperations)
+            else if (tabControlMain.SelectedTab == tabPageOtherOperations)
             {
                 if (this.radioButtonReshred.Checked)
                 {
@@ -856,7 +856,7 @@ namespace Norrevik.MigrationTool.UI
 
                 BackgroundOperationBaseArguments arguments;
 
-                if (tabControl1.SelectedTab == tabPage1)
+                if (tabControlMain.SelectedTab == tabPageExport)
                 {
                     ListEntry<int> docType = (ListEntry<int>)comboBoxDocTypes.SelectedItem;
                     arguments = new BackgroundOperationExportArguments(DbxlUrl, docType.Tag.ToString(),
@@ -867,7 +867,7 @@ namespace Norrevik.MigrationTool.UI
                                                                        checkBoxSaveTaxonomy.Checked,
                                                                        checkBoxSaveWorkflow.Checked);
                 }
-                else if (tabControl1.SelectedTab == tabPage2)
+                else if (tabControlMain.SelectedTab == tabPageImport)
                 {
                     arguments = new BackgroundOperationImportArguments(
                         DbxlUrl,
@@ -883,7 +883,7 @@ namespace Norrevik.MigrationTool.UI
                     // Import passes on the current results document.
                     arguments.ResultsDocument = _resultsDocument;
                 }
-                else if (tabControl1.SelectedTab == tabPageOtherOperations)
+                else if (tabControlMain.SelectedTab == tabPageOtherOperations)
                 {
                     arguments = GetOtherOperationArguments();
                 }
@@ -1175,7 +1175,7 @@ namespace Norrevik.MigrationTool.UI
             SetUIState(UIState.Ready);
         }
 
-        private void tabControl1_SelectedIndexChanged(object sender, EventArgs e)
+        private void tabControlMain_SelectedIndexChanged(object sender, EventArgs e)
         {
             SetUIState(UIState.Ready);
         }
@@ -1310,12 +1310,12 @@ namespace Norrevik.MigrationTool.UI
             panelOtherOpsDomain.Visible = domainMode;
             if (domainMode)
             {
-                panelOtherOpsDomain.Top = this.panel12.Bottom + c_migrationPanelPadding;
+                panelOtherOpsDomain.Top = this.panelOtherOpsOperation.Bottom + c_migrationPanelPadding;
                 panelOtherOpsDoctype.Top = panelOtherOpsDomain.Bottom + c_migrationPanelPadding;
             }
             else
             {
-                panelOtherOpsDoctype.Top = this.panel12.Bottom + c_migrationPanelPadding;
+                panelOtherOpsDoctype.Top = this.panelOtherOpsOperation.Bottom + c_migrationPanelPadding;
             }
         }
 
@@ -1332,12 +1332,12 @@ namespace Norrevik.MigrationTool.UI
             panelOtherOpsDomain.Visible = domainMode;
             if (domainMode)
             {
-                panelOtherOpsDomain.Top = this.panel12.Bottom + c_migrationPanelPadding;
+                panelOtherOpsDomain.Top = this.panelOtherOpsOperation.Bottom + c_migrationPanelPadding;
                 panelOtherOpsDoctype.Top = panelOtherOpsDomain.Bottom + c_migrationPanelPadding;
             }
             else
             {
-                panelOtherOpsDoctype.Top = this.panel12.Bottom + c_migrationPanelPadding;
+                panelOtherOpsDoctype.Top = this.panelOtherOpsOperation.Bottom + c_migrationPanelPadding;
             }
 
             panelTargetConfig.Top = panelOtherOpsDoctype.Bottom + c_migrationPanelPadding;
@@ -1370,7 +1370,7 @@ namespace Norrevik.MigrationTool.UI
             m_connectionStringPanel.Visible = false;
 
             panelOtherOpsDomain.Visible = true;
-            panelOtherOpsDomain.Top = panel12.Bottom + c_migrationPanelPadding;
+            panelOtherOpsDomain.Top = panelOtherOpsOperation.Bottom + c_migrationPanelPadding;
 
             panelDomainExportPath.Visible = true;
             panelDomainExportPath.Top = panelOtherOpsDomain.Bottom + c_migrationPanelPadding;
@@ -1384,7 +1384,7 @@ namespace Norrevik.MigrationTool.UI
         {
             labelOtherOpsDomain.Text = "Target Domain";
             panelOtherOpsDomain.Visible = true;
-            panelOtherOpsDomain.Top = panel12.Bottom + c_migrationPanelPadding;
+            panelOtherOpsDomain.Top = panelOtherOpsOperation.Bottom + c_migrationPanelPadding;
 
             labelExportImportDomain.Text = "Import Path";
             panelDomainExportPath.Visible = true;

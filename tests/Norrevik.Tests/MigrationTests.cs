@@ -183,7 +183,7 @@ namespace Norrevik.Tests
                         System.Func<string, System.Windows.Forms.Control> find = name => form.Controls.Find(name, true)[0];
                         System.Func<string, System.Windows.Forms.ComboBox> combo = name => (System.Windows.Forms.ComboBox)find(name);
                         find("comboBoxDbxlUrl").Text = (string)System.AppDomain.CurrentDomain.GetData("url");
-                        ((System.Windows.Forms.TabControl)find("tabControl1")).SelectedIndex = 1;
+                        ((System.Windows.Forms.TabControl)find("tabControlMain")).SelectedIndex = 1;
                         find("textBoxImportPath").Text = (string)System.AppDomain.CurrentDomain.GetData("folder");
                         ((System.Windows.Forms.Button)find("buttonLoadImportedConfigurations")).PerformClick();
                         Pump(() => combo("comboBoxLocalConfigurations").Items.Count == 2);
