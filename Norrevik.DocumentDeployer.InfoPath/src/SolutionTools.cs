@@ -66,7 +66,7 @@ namespace Norrevik.DocumentDeployer.InfoPathTools
             // Strips the 8-character "<PiNode " prefix and the 10-character "></PiNode>" suffix,
             // leaving only the attribute text. For example, 'name="A" href="manifest.xsf"' is 28
             // characters, gives 46 characters of wrapped XML, and 46 - 18 = 28. This only holds
-            // while the element name used on line 44 stays "PiNode".
+            // while the element name used above stays "PiNode".
             templateNode.Value = convertedValue.Substring(8, convertedValue.Length - 18);
 
             templateDoc.Save(newPath);

@@ -16,20 +16,20 @@ namespace Norrevik.DocumentDeployer.MeldaRix
 
 		private static XmlNode MakeReturnNode()
 		{
-			XmlDocument x = new XmlDocument();
-			x.LoadXml("<TaxonomyToolsResult/>");
-			return x.SelectSingleNode("/TaxonomyToolsResult");
+			XmlDocument xDoc = new XmlDocument();
+			xDoc.LoadXml("<TaxonomyToolsResult/>");
+			return xDoc.SelectSingleNode("/TaxonomyToolsResult");
 		}
 
 		private void UpdateAdminForm(string qdConfigPath, string targetDoctype)
 		{
-			XmlDocument x = new XmlDocument();
-			x.Load(qdConfigPath);
+			XmlDocument qdConfig = new XmlDocument();
+			qdConfig.Load(qdConfigPath);
 
-			x.SelectSingleNode("/Config/Logic/DocType").InnerText = targetDoctype;
-			x.SelectSingleNode("/Config/Logic/CatalogMode").InnerText = "Catalog";
+			qdConfig.SelectSingleNode("/Config/Logic/DocType").InnerText = targetDoctype;
+			qdConfig.SelectSingleNode("/Config/Logic/CatalogMode").InnerText = "Catalog";
 
-			x.Save(qdConfigPath);
+			qdConfig.Save(qdConfigPath);
 		}
 
 		public XmlNode UpdateTaxonomyDocument(IDeployerObjectModel objectModel,
@@ -109,18 +109,18 @@ namespace Norrevik.DocumentDeployer.MeldaRix
 
 				tempQFormFolderPath = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
 
-				Extract ex = new Extract();
-				ex.ExtractFile(tempCabPath, tempQFormFolderPath); //destination folder created by lib.
+				Extract extract = new Extract();
+				extract.ExtractFile(tempCabPath, tempQFormFolderPath); //destination folder created by lib.
 				// The source archive is removed before recompressing so that CompressFolder writes
 				// a fresh archive at tempCabPath.
 				File.Delete(tempCabPath);
 
 				UpdateAdminForm(Path.Combine(tempQFormFolderPath, "QdConfig.xml"), targetDocType);
 
-				Compress c = new Compress();
+				Compress compress = new Compress();
 				// Rewrites QdConfig.xml's DocType and CatalogMode in the extracted folder, then
 				// repacks the folder.
-				c.CompressFolder(tempQFormFolderPath, tempCabPath, string.Empty, 0);
+				compress.CompressFolder(tempQFormFolderPath, tempCabPath, string.Empty, 0);
 			
 				// The original attachment file name is kept; only the archive bytes change.
 				qformTemplateNode.InnerText = InfoPathAttachment.InfoPathAttachment.EncodeFileToBase64

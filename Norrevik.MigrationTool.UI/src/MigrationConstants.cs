@@ -83,7 +83,7 @@ namespace Norrevik.MigrationTool.UI
         /// Indicates the option for overriding the connection string.
         /// </summary>
         /// <remarks>Seems unused.</remarks>
-        internal const string DoOverrrideConnectionString = "doOverrideConnectionString";
+        internal const string DoOverrideConnectionString = "doOverrideConnectionString";
 
         /// <summary>
         /// Indicates the connection string override.

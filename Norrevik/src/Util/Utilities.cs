@@ -151,18 +151,18 @@ namespace Norrevik.Util
                 tempdoc = new XmlDocument();
                 tempdoc.LoadXml(string.Format("<root {0}/>", pi.Value));
 
-                XmlNode _node = tempdoc.SelectSingleNode("/root/@docid");
+                XmlNode node = tempdoc.SelectSingleNode("/root/@docid");
 
-                if (_node != null)
+                if (node != null)
                 {
-                    docId = Convert.ToInt32(_node.Value);
+                    docId = Convert.ToInt32(node.Value);
                 }
 
-                _node = tempdoc.SelectSingleNode("/root/@doctype");
+                node = tempdoc.SelectSingleNode("/root/@doctype");
 
-                if (_node != null)
+                if (node != null)
                 {
-                    piDoctypeName = _node.Value.Trim();
+                    piDoctypeName = node.Value.Trim();
                 }
 
                 //compare the docTypeName's if they are both requested, if not set the name
@@ -187,10 +187,10 @@ namespace Norrevik.Util
                     XmlDocument tDoc = new XmlDocument();
                     tDoc.LoadXml(string.Format("<root {0}/>", infoPathPI.Value));
 
-                    XmlNode _node = tDoc.SelectSingleNode("/root/@href");
-                    if (_node != null)
+                    XmlNode node = tDoc.SelectSingleNode("/root/@href");
+                    if (node != null)
                     {
-                        Uri tUri = new Uri(_node.Value);
+                        Uri tUri = new Uri(node.Value);
                         string doctypestr = Uri.UnescapeDataString(tUri.Segments[tUri.Segments.Length - 2]);
                         doctypestr = doctypestr.Substring(0, doctypestr.Length - 1);
 
