@@ -895,15 +895,15 @@ namespace Norrevik.DocumentDeployer.Core
                 });
         }
 
-        internal global::Norrevik.DocumentDeployer.Core.Norrevik.Dbxl4.EditResults[] BulkEditDocuments(global::Norrevik.DocumentDeployer.Core.Norrevik.Dbxl4.EditDocuments[] documentEdits)
+        internal EditResults[] BulkEditDocuments(EditDocuments[] documentEdits)
         {
-            return (global::Norrevik.DocumentDeployer.Core.Norrevik.Dbxl4.EditResults[])InvokeWebServiceMethod(
+            return (EditResults[])InvokeWebServiceMethod(
                 AdminService,
                 WebServiceType.Admin,
                 "Failed to reshred the document.",
                 delegate
                 {
-                    global::Norrevik.DocumentDeployer.Core.Norrevik.Dbxl4.EditResults[] editResults;
+                    EditResults[] editResults;
                     Norrevik.Dbxl4.StatusInfo statusInfo = AdminService.BulkEditDocuments(documentEdits, out editResults);
                     ThrowIfStatusError(statusInfo, "Failed to bulk edit the documents.");
 
