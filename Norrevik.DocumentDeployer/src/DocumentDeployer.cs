@@ -99,8 +99,8 @@ namespace Norrevik.DocumentDeployer
                     return Constants.ErrorLevelBadArguments;
                 }
 
-                Instantiator instant = new Instantiator(Constants.DefaultConfigurationFilename);
-                Scenario scenario = new Scenario(instant, argsList[0], dynamicArgs, importLog);
+                Instantiator instantiator = new Instantiator(Constants.DefaultConfigurationFilename);
+                Scenario scenario = new Scenario(instantiator, argsList[0], dynamicArgs, importLog);
 
                 if (argsList.Count == 2) //we have run name
                 {
